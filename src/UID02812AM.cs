@@ -446,6 +446,7 @@ namespace Ixlelin.UserPanel
 				_Entity.USECURITY_CODE4    = rMIRHDTMEntity.ZSECURITY_CODE4;
 				_Entity.USECURITY_CODE5    = rMIRHDTMEntity.ZSECURITY_CODE5;
 				_Entity.USECURITY_CODE6    = rMIRHDTMEntity.ZSECURITY_CODE6;
+				_Entity.USECURITY_RIGHT    = rMIRHDTMEntity.ZSECURITY_RIGHT;
 				_Entity.DATA_STATUS_CODE   = "Verified";
 			}
 			return _Entity;
@@ -508,6 +509,7 @@ namespace Ixlelin.UserPanel
 			_Entity.USECURITY_CODE4    = rMIRHDTMEntity.ZSECURITY_CODE4;
 			_Entity.USECURITY_CODE5    = rMIRHDTMEntity.ZSECURITY_CODE5;
 			_Entity.USECURITY_CODE6    = rMIRHDTMEntity.ZSECURITY_CODE6;
+			_Entity.USECURITY_RIGHT    = rMIRHDTMEntity.ZSECURITY_RIGHT;
 			rMIRHDTMEntity.MI_NO       = _Entity.MI_NO;
 			rMIRHDTMEntity.COMP_CODE   = _Entity.COMP_CODE;
 			// The caller's status is assigned here and then overwritten below. New headers are
@@ -595,6 +597,7 @@ namespace Ixlelin.UserPanel
 					_Entity.USECURITY_CODE4    = rMIRHDTMEntity.ZSECURITY_CODE4;
 					_Entity.USECURITY_CODE5    = rMIRHDTMEntity.ZSECURITY_CODE5;
 					_Entity.USECURITY_CODE6    = rMIRHDTMEntity.ZSECURITY_CODE6;
+					_Entity.USECURITY_RIGHT    = rMIRHDTMEntity.ZSECURITY_RIGHT;
 					_Entity.DATA_STATUS_CODE   = "Verified";
 				}
 				else{

@@ -95,9 +95,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "MI_NO";
 
                     _UID02812AV.ZZPanels["UID02812A", "lookup"] = _UID02812AV.ZZLookup;
-                    // Here the panel's "column" slot receives the lookup text, not "MI_NO", and
-                    // ACTIVETAB later copies it back into ZZWebOption.
-                    _UID02812AV.ZZPanels["UID02812A", "column"] = _UID02812AV.ZZLookup;
+                    _UID02812AV.ZZPanels["UID02812A", "column"] = "MI_NO";
                 }
             }
             else if(cDefined_Code == "PICKUP")
