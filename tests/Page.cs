@@ -67,17 +67,30 @@ namespace UID02812A.Tests
         {
             Match button = Regex.Match(html, "zz\\('([^']*)','([^']*)','([^']*)',(\\d)\\)\">" + caption + "<");
             Assert.True(button.Success, caption + " is not on the page");
+            return Submit(html, button.Groups[1].Value, button.Groups[2].Value, HttpUtility.HtmlDecode(button.Groups[3].Value),
+                button.Groups[4].Value == "1", set);
+        }
+
+        /// <summary>Opens a header by its row of the grid.</summary>
+        protected static string Pick(string html, string miNo)
+        {
+            return Click(html, "Open</button> </td><td>" + miNo);
+        }
+
+        /// <summary>Posts the fields of the page with an event, as a button does.</summary>
+        protected static string Submit(string html, string args, string status, string opts = "", bool clear = false, params string[] set)
+        {
             Dictionary<string, string> fields = new Dictionary<string, string>();
             foreach (Match input in Regex.Matches(html, "<(input|textarea)([^>]*)>([^<]*)"))
             {
                 string attributes = input.Groups[2].Value, name = Attribute(attributes, "name");
                 if (name == null || (attributes.Contains("checkbox") && !attributes.Contains(" checked"))) continue;
-                bool clear = button.Groups[4].Value == "1" && attributes.Contains("class=\"zf\"");
-                fields[name] = clear ? "" : HttpUtility.HtmlDecode(input.Groups[1].Value == "textarea" ? input.Groups[3].Value : Attribute(attributes, "value"));
+                bool blank = clear && attributes.Contains("class=\"zf\"");
+                fields[name] = blank ? "" : HttpUtility.HtmlDecode(input.Groups[1].Value == "textarea" ? input.Groups[3].Value : Attribute(attributes, "value"));
             }
-            fields["ZZEventArgs"] = button.Groups[1].Value;
-            fields["ZZEventStatus"] = button.Groups[2].Value;
-            fields["ZZEventOpts"] = HttpUtility.HtmlDecode(button.Groups[3].Value);
+            fields["ZZEventArgs"] = args;
+            fields["ZZEventStatus"] = status;
+            fields["ZZEventOpts"] = opts;
             foreach (KeyValuePair<string, string> pair in Pairs(set)) fields[pair.Key] = pair.Value;
             return Post(fields);
         }
@@ -94,6 +107,13 @@ namespace UID02812A.Tests
             Match match = Regex.Match(html, "name=\"Txt_MIRHDTM_" + column + "\"[^>]*?(value=\"([^\"]*)\"|>([^<]*)</textarea)");
             Assert.True(match.Success, column + " is not on the page");
             return HttpUtility.HtmlDecode(match.Groups[2].Value + match.Groups[3].Value);
+        }
+
+        /// <summary>The text of a security or audit caption, by its name.</summary>
+        protected static string Caption(string html, string name)
+        {
+            Match match = Regex.Match(html, "<span id=\"Txt_MIRHDTM_" + name + "\">([^<]*)</span>");
+            return match.Success ? HttpUtility.HtmlDecode(match.Groups[1].Value) : null;
         }
 
         /// <summary>The exceptions shown, as "NAME: LOGISTIC REFX".</summary>
