@@ -81,6 +81,12 @@ namespace Ixlelin.Framework.Util
         {
             return string.Join("|", pairs.Select(p => Base64Encoder(p.Key + "=" + p.Value)));
         }
+        internal static Dictionary<string, string> Decode(string text)
+        {
+            Spliter spliter = new Spliter(text) { DecodeBase64 = true };
+            spliter.Split();
+            return spliter.Pairs;
+        }
     }
 
     /// <summary>Reads pieces joined by Separator, each KEY Separatorb VALUE (Base64 when DecodeBase64).</summary>
@@ -245,8 +251,7 @@ namespace Ixlelin.Framework
 
         public void getDefault(string tableName, string columnName)
         {
-            PK_COLUMN_BIT = Trans.Query("PRAGMA table_info(" + StreamContext.Column(tableName) + ")")
-                .Any(r => r.getValue("name") == columnName && r.getInteger("pk") > 0);
+            PK_COLUMN_BIT = Trans.Keys(tableName).Contains(columnName);
         }
     }
 

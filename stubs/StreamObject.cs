@@ -250,7 +250,8 @@ namespace Dot.StreamObject
             return text;
         }
 
-        private List<string> Keys(string table)
+        /// <summary>The table's key columns, from SQLite's table_info.</summary>
+        internal List<string> Keys(string table)
         {
             return Query("PRAGMA table_info(" + Column(table) + ")")
                 .Where(r => r.getInteger("pk") > 0).OrderBy(r => r.getInteger("pk"))

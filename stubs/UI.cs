@@ -84,13 +84,12 @@ namespace Ixlelin.Framework.UI
         }
         public void setValue(string uidCode, string key, VContexts value)
         {
-            this[uidCode, key] = ZZGeneral.Encode(value.Names.Select((n, inx) => new KeyValuePair<string, string>(n, value.getValue(n))));
+            this[uidCode, key] = ZZGeneral.Encode(value.Names.Select(n => new KeyValuePair<string, string>(n, value.getValue(n))));
         }
         public VContexts getVContexts(string uidCode, string key)
         {
-            Spliter spliter = new Spliter(this[uidCode, key]) { DecodeBase64 = true };
-            spliter.Split();
-            return new VContexts(spliter.Pairs.Keys.ToArray(), spliter.Pairs.Values.ToArray<object>());
+            Dictionary<string, string> pairs = ZZGeneral.Decode(this[uidCode, key]);
+            return new VContexts(pairs.Keys.ToArray(), pairs.Values.ToArray<object>());
         }
     }
 
@@ -212,15 +211,15 @@ namespace Ixlelin.Framework.UI
             for (; !rows.EOF; rows.MoveNext())
             {
                 Wxf.AddNew();
-                List<string> keys = new List<string>();
+                List<KeyValuePair<string, string>> keys = new List<KeyValuePair<string, string>>();
                 for (int inx = 0; inx < query.AttributeMappings.Count; inx++)
                 {
                     AttributeMapping mapping = query.AttributeMappings[inx];
                     Wxf[mapping.Name] = rows[inx];
                     column.getDefault(mapping.TableName, mapping.ColumnName);
-                    if (column.PK_COLUMN_BIT) keys.Add(ZZGeneral.Base64Encoder(mapping.ColumnName + "=" + rows[inx]));
+                    if (column.PK_COLUMN_BIT) keys.Add(new KeyValuePair<string, string>(mapping.ColumnName, Convert.ToString(rows[inx])));
                 }
-                Wxf.PK_DATA = string.Join("|", keys);
+                Wxf.PK_DATA = ZZGeneral.Encode(keys);
                 Wxf.Update();
             }
             rows.Close();
@@ -300,9 +299,8 @@ namespace Ixlelin.Framework.UI
                 component.Text = ZZGeneral.XRequest(context, component.Name);
             _Lookup.Text = ZZGeneral.XRequest(context, "ZZLookup");
             _Lookup.XWebOption.Text = ZZGeneral.XRequest(context, _Lookup.XWebOption.Name);
-            Spliter spliter = new Spliter(ZZGeneral.XRequest(context, "ZZPanels")) { DecodeBase64 = true };
-            spliter.Split();
-            foreach (KeyValuePair<string, string> pair in spliter.Pairs) _Panels.Values[pair.Key] = pair.Value;
+            foreach (KeyValuePair<string, string> pair in ZZGeneral.Decode(ZZGeneral.XRequest(context, "ZZPanels")))
+                _Panels.Values[pair.Key] = pair.Value;
         }
 
         private static string E(string text) { return HttpUtility.HtmlAttributeEncode(text ?? ""); }
