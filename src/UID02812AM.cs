@@ -82,8 +82,8 @@ namespace Ixlelin.UserPanel
 				objRetrieveEntity.Top = 1;
 				objCondition              = objRetrieveEntity.NewCondition();
 				objCondition.Equals("COMP_CODE", _Entity.COMP_CODE);
-				// TABLE_NAME is shared state that each lookup changes. AddNew and Initialize set
-				// it back to "MIRHDTM" before they rely on it.
+				// TABLE_NAME is shared state that each lookup changes. Initialize, Retrieves, AddNew,
+				// Update and Delete set it back to "MIRHDTM" before they rely on it.
 				_DataPermission.TABLE_NAME = "ZNCOMPTM";
 				_DataPermission.AccessCondition(objCondition);
 				objEntityContainer        = Trans.RetrieveEntitys(objRetrieveEntity);
@@ -272,7 +272,7 @@ namespace Ixlelin.UserPanel
 
 			QueryRows rQueryRows = new QueryRows(Trans);
 			rQueryRows.CommandText = rZZQLite.SQLStatement;
-			rQueryRows.Top         = 10;
+			rQueryRows.Top         = rZZSQLStatement.Restrict;
 			rQueryRows.Open();
 			Wxf rWxf = new Wxf();
 			rWxf.XDeclareStart();
@@ -392,6 +392,7 @@ namespace Ixlelin.UserPanel
 			}
 			// Data-permission filtering is added after the navigation conditions, so it applies in
 			// every mode.
+			_DataPermission.TABLE_NAME = "MIRHDTM";
 			_DataPermission.AccessCondition(objCondition);
 
 			List<MIRHDTMEntity> rMIRHDTMEntitys = Trans.RetrieveEntitys<MIRHDTMEntity>(objRetrieveEntity);
@@ -568,6 +569,7 @@ namespace Ixlelin.UserPanel
 			objCondition.Equals("MI_NO", _Entity.MI_NO);
 			// The record is fetched again with the update-permission filter. A row that exists but
 			// is outside the user's rights gives DataNotFd.
+			_DataPermission.TABLE_NAME = "MIRHDTM";
 			_DataPermission.UpdateCondition(objCondition);
 			EntityObject rEntity = Trans.RetrieveEntity(this.objRetrieveEntity);
 			if (rEntity != null){
@@ -645,6 +647,7 @@ namespace Ixlelin.UserPanel
 			objCondition    = this.objRetrieveEntity.NewCondition();
 			objCondition.Equals("MI_NO", _Entity.MI_NO);
 			// The delete-permission filter limits which headers this user can remove.
+			_DataPermission.TABLE_NAME = "MIRHDTM";
 			_DataPermission.DeleteCondition(objCondition);
 
 			EntityObject rEntity = Trans.RetrieveEntity(this.objRetrieveEntity);

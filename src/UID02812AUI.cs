@@ -271,8 +271,6 @@ namespace Ixlelin.UserPanel
             }
             catch (Dot.StreamObject.LogisticException ex)
             {
-                // Only LogisticException is added to the view's error list. Other exceptions are
-                // logged but not shown on the page.
                 _UID02812AV.Exceptions.Add(ex);
                 Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ex);
                 // A failing rollback is caught here so it cannot hide the original error, and the
@@ -288,6 +286,7 @@ namespace Ixlelin.UserPanel
             }
             catch (System.Exception ex)
             {
+                _UID02812AV.Exceptions.Add(new Dot.StreamObject.LogisticException("UID02812A", "SystemError", ex.Message));
                 Dot.StreamObject.ZZTrace.Error(ZFILE_NAME, ex);
                 try
                 {
@@ -299,9 +298,8 @@ namespace Ixlelin.UserPanel
             }
             finally
             {
-                // If the StreamContext constructor throws, Trans still holds its earlier value,
-                // possibly null, when it reaches this call.
-                Trans.Close();
+                // Trans is null here when the StreamContext constructor threw.
+                if (Trans != null) Trans.Close();
                 Dot.StreamObject.ZZTrace.Debug(ZFILE_NAME, "Finally");
 
             }

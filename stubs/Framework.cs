@@ -167,8 +167,8 @@ namespace Ixlelin.Framework
 
         public void DataAccessRight() { ACCESS_AUTH = Rule(); }
         public void AccessCondition(Condition condition) { Limit(condition, Rule()); }
-        public void UpdateCondition(Condition condition) { Limit(condition, ACCESS_AUTH); }
-        public void DeleteCondition(Condition condition) { Limit(condition, ACCESS_AUTH); }
+        public void UpdateCondition(Condition condition) { Limit(condition, Rule()); }
+        public void DeleteCondition(Condition condition) { Limit(condition, Rule()); }
     }
 
     /// <summary>Settings (ZZSETTING): the user's row, else the row for all users (LOGON_ID ''), else the default.</summary>

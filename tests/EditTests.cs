@@ -90,6 +90,9 @@ namespace UID02812A.Tests
             Assert.Empty(Errors(html));
             Assert.Equal("A2", Field(html, "MI_NO"));
             Assert.Equal(new[] { "A2", "A2" }, Sql("SELECT MI_NO FROM MIRHDTM UNION ALL SELECT MI_NO FROM MIRDTLM"));
+            Sql("DROP TABLE MIRDTLM");
+            Assert.Contains("UID02812A: SystemError", Errors(Click(html, "Delete"))[0]);
+            Assert.Equal(new[] { "A2" }, Sql("SELECT MI_NO FROM MIRHDTM"));
         }
 
         [Fact]

@@ -36,13 +36,23 @@ namespace UID02812A.Tests
             Assert.Equal(new[] { "MI_NO: DataNotFd" }, Errors(html));
             Assert.Equal(new[] { "MI_NO: DataNotFd" }, Errors(Submit(html, "DELETE", "VIEW", set: "Txt_MIRHDTM_MI_NO=A3")));
             Assert.Equal(new[] { "3" }, Sql("SELECT COUNT(*) FROM MIRHDTM WHERE ZCHG_DATE IS NULL"));
+            UID02812AM model = Model("ADMIN");
+            model.Default(new UID02812AE());
+            Assert.Equal("DataNotFd", model.Delete(new UID02812AE { MI_NO = "A3" }).Exceptions[0].Logistic);
+            model.Default(new UID02812AE());
+            Assert.Equal("A2", model.Retrieves(new XEventArgs { UDEF_CODE = "FIRST" }, new UID02812AE()).MI_NO);
+        }
+
+        private static UID02812AM Model(string logonId)
+        {
+            UID02812AM model = new UID02812AM { Trans = new StreamContext(ZZGeneral.DbName()), ZZLOGON_ID = logonId };
+            model.Initialize();
+            return model;
         }
 
         private static UID02812AE Search(string logonId, XEventArgs args)
         {
-            UID02812AM model = new UID02812AM { Trans = new StreamContext(ZZGeneral.DbName()), ZZLOGON_ID = logonId };
-            model.Initialize();
-            return model.Search(args, new UID02812AE());
+            return Model(logonId).Search(args, new UID02812AE());
         }
 
         [Fact]
@@ -55,6 +65,8 @@ namespace UID02812A.Tests
             Wxf rows = Search("ADMIN", args).Wxf;
             Assert.Equal(new object[] { "A1", "A2" }, rows.Rows.ConvertAll(r => r["MI_NO"]));
             Assert.Equal(ZZGeneral.Base64Encoder("MI_NO=A2"), rows.Rows[1]["PK_DATA"]);
+            for (int inx = 10; inx < 20; inx++) Header("C" + inx);
+            Assert.Equal(12, Search("ADMIN", new XEventArgs { Top = 11 }).Wxf.Rows.Count);
             Assert.Equal(new[] { "UID02812A: NotAccessRight " }, Search("GUEST", args).Exceptions.ConvertAll(e => e.Name + ": " + e.Logistic + " " + e.Refx));
             args.Data["T2"] = "MIRHDTM.MI_NO) OR (1=1";
             args.Data["V2"] = "x";
