@@ -90,7 +90,7 @@ namespace Ixlelin.UserPanel
 				if (objEntityContainer.Count==0){
 					_Entity.Exceptions.Add(new LogisticException("COMP_CODE", "DataNotFd", _Entity.COMP_CODE));
 				}
-				else if (((EntityObject) objEntityContainer[0]).Verified){
+				else if (objEntityContainer[0].Verified){
 					ZNCOMPTMEntity rZNCOMPTMEntity = (ZNCOMPTMEntity) objEntityContainer[0];
 					// Copies the code back from the master row, so the stored value takes the
 					// master's form.
@@ -111,7 +111,7 @@ namespace Ixlelin.UserPanel
 				if (objEntityContainer.Count==0){
 					_Entity.Exceptions.Add(new LogisticException("TRANS_CODE", "DataNotFd", _Entity.TRANS_CODE));
 				}
-				else if (((EntityObject) objEntityContainer[0]).Verified){
+				else if (objEntityContainer[0].Verified){
 					TRANCDMEntity rTRANCDMEntity = (TRANCDMEntity) objEntityContainer[0];
 					_Entity.TRANS_CODE = rTRANCDMEntity.TRANS_CODE;
 				}
@@ -130,7 +130,7 @@ namespace Ixlelin.UserPanel
 				if (objEntityContainer.Count==0){
 					_Entity.Exceptions.Add(new LogisticException("WH_CODE", "DataNotFd", _Entity.WH_CODE));
 				}
-				else if (((EntityObject) objEntityContainer[0]).Verified){
+				else if (objEntityContainer[0].Verified){
 					WHCDTBMEntity rWHCDTBMEntity = (WHCDTBMEntity) objEntityContainer[0];
 					_Entity.WH_CODE = rWHCDTBMEntity.WH_CODE;
 				}
@@ -149,7 +149,7 @@ namespace Ixlelin.UserPanel
 				if (objEntityContainer.Count==0){
 					_Entity.Exceptions.Add(new LogisticException("ODTP_CODE", "DataNotFd", _Entity.ODTP_CODE));
 				}
-				else if (((EntityObject) objEntityContainer[0]).Verified){
+				else if (objEntityContainer[0].Verified){
 					ZUODTPTMEntity rZUODTPTMEntity = (ZUODTPTMEntity) objEntityContainer[0];
 					_Entity.ODTP_CODE = rZUODTPTMEntity.ODTP_CODE;
 				}
@@ -280,7 +280,6 @@ namespace Ixlelin.UserPanel
 			rWxf.XDeclareFinal();
 			ZZCOLUMN AZZCOLUMN = new ZZCOLUMN();
 			AZZCOLUMN.Trans = Trans;
-			AttributeMapping rAttributeMapping;
 			string PK_DATA = "";
 			int inx;
 			object rObject;
@@ -289,20 +288,19 @@ namespace Ixlelin.UserPanel
 				rWxf.AddNew();
 				inx = 0;
 				foreach (AttributeMapping aAttributeMapping in rZZQLite.AttributeMappings){
-					rAttributeMapping = aAttributeMapping;
 					// Reads by position, so the order of AttributeMappings must match the column
 					// order of the generated SQL.
 					rObject = rQueryRows[inx];
-					rWxf[rAttributeMapping.Name] = rObject;
+					rWxf[aAttributeMapping.Name] = rObject;
 					// Fills AZZCOLUMN with metadata for this column. PK_COLUMN_BIT is read right
 					// after it, so this call must come first.
-					AZZCOLUMN.getDefault(rAttributeMapping.TableName, rAttributeMapping.ColumnName);
+					AZZCOLUMN.getDefault(aAttributeMapping.TableName, aAttributeMapping.ColumnName);
 					if(AZZCOLUMN.PK_COLUMN_BIT){
 						if(PK_DATA != ""){	PK_DATA = PK_DATA + "|";	}
 						// Each key column is Base64-encoded as "COLUMN=value", and several are
 						// joined with "|". For example, a key of MI_NO=A1 becomes one encoded
 						// segment with no separator.
-						PK_DATA = PK_DATA + Ixlelin.Framework.Util.ZZGeneral.Base64Encoder(rAttributeMapping.ColumnName + "=" + rObject);
+						PK_DATA = PK_DATA + Ixlelin.Framework.Util.ZZGeneral.Base64Encoder(aAttributeMapping.ColumnName + "=" + rObject);
 					}
 					inx = inx + 1;
 				}
@@ -662,8 +660,7 @@ namespace Ixlelin.UserPanel
 					List<EntityObject> rEntitys = Trans.RetrieveEntitys(objRetrieveEntitys);
 					for (int ii=0; ii < rEntitys.Count; ii++) 
 					{
-						MIRDTLMEntity rMIRDTLMEntity = (MIRDTLMEntity) rEntitys[ii];
-						Trans.DeleteEntity(rMIRDTLMEntity);
+						Trans.DeleteEntity(rEntitys[ii]);
 					}
 				}
 				else{
