@@ -115,7 +115,7 @@ namespace Ixlelin.UserPanel
 
         #endregion
 
-        #region Enxtended Field(s)
+        #region Extended Field(s)
         //Error field
         public List<LogisticException> Exceptions = new List<LogisticException>();
 
