@@ -244,14 +244,17 @@ namespace Ixlelin.Framework
         }
     }
 
-    /// <summary>Column facts read from the database: is the column a key of its table.</summary>
+    /// <summary>Column facts read from the database: is the column a key of its table (each table read once).</summary>
     public class ZZCOLUMN : BLogic
     {
+        private readonly Dictionary<string, List<string>> _Keys = new Dictionary<string, List<string>>();
         public bool PK_COLUMN_BIT { get; private set; }
 
         public void getDefault(string tableName, string columnName)
         {
-            PK_COLUMN_BIT = Trans.Keys(tableName).Contains(columnName);
+            List<string> keys;
+            if (!_Keys.TryGetValue(tableName, out keys)) _Keys[tableName] = keys = Trans.Keys(tableName);
+            PK_COLUMN_BIT = keys.Contains(columnName);
         }
     }
 
